@@ -12,7 +12,7 @@ namespace TalreNex
         public XmlNodeList PatientxmlNodeList { get; set; }
         public XmlNode XmlNodeSelected { get; private set; }
 
-        public readonly string baseAddress = "https://transcripts.example";
+        public readonly string baseAddress = Environment.GetEnvironmentVariable("TALRENEX_BASE_ADDRESS") ?? "https://transcripts.example";
         #endregion Variables
 
 

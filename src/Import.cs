@@ -18,7 +18,7 @@ namespace TalreNex
         protected string Patid { get; set; }
         #endregion 
 
-        protected readonly string baseAddress = "https://transcripts.example";
+        protected readonly string baseAddress = Environment.GetEnvironmentVariable("TALRENEX_BASE_ADDRESS") ?? "https://transcripts.example";
         #region Event Handler
         private void Import_Load(object sender, Microsoft.Office.Tools.Ribbon.RibbonUIEventArgs e)
         {
