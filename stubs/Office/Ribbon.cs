@@ -23,7 +23,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public enum RibbonControlIdType
     {
-        Custom,
         Office
     }
 

@@ -84,11 +84,11 @@ namespace Microsoft.Office.Interop.Word
 
         public bool Found { get; private set; }
 
-        /// <summary>Plain text, not case-sensitive, within the range; on a hit the range becomes the found text.</summary>
+        /// <summary>Forward (the only way TalreNex searches), plain text, not case-sensitive, within the range;
+        /// on a hit the range becomes the found text.</summary>
         public bool Execute(string FindText, bool Forward = true)
         {
-            string text = range.Text;
-            int at = Forward ? text.IndexOf(FindText, StringComparison.OrdinalIgnoreCase) : text.LastIndexOf(FindText, StringComparison.OrdinalIgnoreCase);
+            int at = range.Text.IndexOf(FindText, StringComparison.OrdinalIgnoreCase);
             Found = at >= 0;
             if (Found)
             {
