@@ -32,13 +32,13 @@ namespace TalreNex
         {
             if (dataPatientGridView.SelectedCells.Count > 0)
             {
-                int selectedrowindex = dataPatientGridView.SelectedCells[0].RowIndex;
+                int selectedrowindex = DTPatient.Rows.IndexOf(((DataRowView)dataPatientGridView.SelectedCells[0].OwningRow.DataBoundItem).Row);
 
                 XmlNodeSelected = PatientxmlNodeList[selectedrowindex];
 
                 string cliId = PatientxmlNodeList[selectedrowindex].SelectSingleNode("cliID").InnerText;
                 string traName = PatientxmlNodeList[selectedrowindex].SelectSingleNode("traName").InnerText;
-                traName = traName.Substring(0, traName.LastIndexOf("."));
+                traName = traName.Substring(0, traName.LastIndexOf(".") < 0 ? traName.Length : traName.LastIndexOf("."));
                 webBrowser.Url = new Uri(baseAddress + "/data/" + cliId + "/html/" + traName + ".htm");
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -104,7 +105,8 @@ public class ImportTests : IDisposable
         {
             rows = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)))
                 .Prepend(string.Join("|", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText))).ToArray();
-            grid.CurrentCell = grid.Rows[1].Cells[0];
+            grid.Sort(grid.Columns[0], ListSortDirection.Descending);
+            grid.CurrentCell = grid.Rows[0].Cells[0];
             ((Button)form.Controls[ok ? "btn_Ok" : "btn_Cancel"]).PerformClick();
         }));
         Assert.Equal(new[] { "Document #|Clinic Date|Dictator|Note to Secretary|Approved",
