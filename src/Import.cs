@@ -39,16 +39,16 @@ namespace TalreNex
             #endregion
 
             #region End Pin Point
-            int lLen = 0;
+            int lEnd = 0;
             myWordDocRange = doc.Content;
             myWordDocRange.Find.Execute(FindText: "[/" + tag + "]", Forward: true);
             if (myWordDocRange.Find.Found)
             {
-                lLen = (!clear) ? myWordDocRange.Start : myWordDocRange.End;
+                lEnd = (!clear) ? myWordDocRange.Start : myWordDocRange.End;
             }
             #endregion
 
-            Range myRange = doc.Range(start: lPos, end: lLen);
+            Range myRange = doc.Range(start: lPos, end: lEnd);
             if (clear)
             {
                 myRange.Text = string.Empty;
@@ -68,16 +68,16 @@ namespace TalreNex
             #endregion
 
             #region End Pin Point
-            int lLen = 0;
+            int lEnd = 0;
             myWordDocRange = doc.Content;
             myWordDocRange.Find.Execute(FindText: "[/" + tag + "]", Forward: true);
             if (myWordDocRange.Find.Found)
             {
-                lLen = myWordDocRange.End;
+                lEnd = myWordDocRange.End;
             }
             #endregion
 
-            Range myRange = doc.Range(start: lPos, end: lLen);
+            Range myRange = doc.Range(start: lPos, end: lEnd);
             myRange.Text = string.Empty;
 
             return (myRange.Text ?? "").Trim();
