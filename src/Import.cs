@@ -188,18 +188,17 @@ namespace TalreNex
 
         private void UpdateServerStats(string traId)
         {
-            using (var httpserver = new HttpClient())
+            using (var httpClient = new HttpClient())
             {
-                httpserver.Timeout = TimeSpan.FromMinutes(1);
-                httpserver.BaseAddress = new Uri(baseAddress);
-                httpserver.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/x-www-form-urlencoded"));
-                var responseserver = httpserver.PostAsync(
+                httpClient.Timeout = TimeSpan.FromMinutes(1);
+                httpClient.BaseAddress = new Uri(baseAddress);
+                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/x-www-form-urlencoded"));
+                httpClient.PostAsync(
                     "/ajax/patinfo.aspx?" +
                     "isLoglnwh=1&" +
                     "patid=0&hosid=0&" +
                     "traID=" + traId +
-                    "&typistIni=&typistCode=&termCode", null).Result;
-                var strserver = responseserver.Content.ReadAsStringAsync().Result;
+                    "&typistIni=&typistCode=&termCode", null).Wait();
             }
         }
 
