@@ -377,7 +377,7 @@ namespace TalreNex
         private string PatientAddress(ref Microsoft.Office.Interop.Word.Document doc, bool complete, bool horizontal)
         {
             var lines = new System.Collections.Generic.List<string>();
-            string add = null;
+            string address = null;
 
             if (complete)
             {
@@ -392,25 +392,25 @@ namespace TalreNex
             if (horizontal)
             {
                 lines.Add(GetTagValue(ref doc, "ppc"));
-                add = string.Join(", ", lines.Where(w => (w ?? "").Trim() != ""));
+                address = string.Join(", ", lines.Where(w => (w ?? "").Trim() != ""));
             }
             else
             {
                 string ppc = (GetTagValue(ref doc, "ppc") ?? "").Trim();
-                add = string.Join(Environment.NewLine, lines.Where(w => (w ?? "").Trim() != ""));
+                address = string.Join(Environment.NewLine, lines.Where(w => (w ?? "").Trim() != ""));
                 if (ppc != "")
                 {
-                    add += " " + ppc;
+                    address += " " + ppc;
                 }
             }
 
-            return add;
+            return address;
         }
 
         private string GPAAddress(ref Microsoft.Office.Interop.Word.Document doc, bool complete, bool horizontal)
         {
             var lines = new System.Collections.Generic.List<string>();
-            string add = null;
+            string address = null;
 
             if (complete)
             {
@@ -425,18 +425,18 @@ namespace TalreNex
             if (horizontal)
             {
                 lines.Add(GetTagValue(ref doc, "gpc"));
-                add = string.Join(", ", lines.Where(w => (w ?? "").Trim() != ""));
+                address = string.Join(", ", lines.Where(w => (w ?? "").Trim() != ""));
             }
             else
             {
                 string gpc = (GetTagValue(ref doc, "gpc") ?? "").Trim();
-                add = string.Join(Environment.NewLine, lines.Where(w => (w ?? "").Trim() != ""));
+                address = string.Join(Environment.NewLine, lines.Where(w => (w ?? "").Trim() != ""));
                 if (gpc != "")
                 {
-                    add += " " + gpc;
+                    address += " " + gpc;
                 }
             }
-            return add;
+            return address;
         }
         #endregion
         #endregion
